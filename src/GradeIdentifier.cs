@@ -1,0 +1,10 @@
+/// <summary>
+/// From the lowest grade to the best.
+/// </summary>
+public enum GradeIdentifier {
+	D,
+	C,
+	B,
+	A,
+	S
+}

@@ -1,0 +1,4 @@
+public enum LeaderboardMode {
+	AllTime,
+	Weekly
+}
