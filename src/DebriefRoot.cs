@@ -204,7 +204,7 @@ public class DebriefRoot : BaseRoot {
   }
   
   private void PostCallBack(FBResult result) {
-    if (result.Error != null) {
+    if (result.Error == null) {
       FlurryWrapper.LogEvent("BULL_FACEBOOK_POST");
     }
   }
