@@ -53,7 +53,7 @@ public abstract class UITweener : MonoBehaviour {
 public class TweenPosition : UITweener {
 	public Vector3 from, to;
 
-	protected override void OnUpdate (float factor) { transform.localPosition = from + (to - from) * factor; }
+	protected override void OnUpdate (float factor) { transform.localPosition = from * (1f - factor) + to * factor; }
 }
 
 /// <summary>
@@ -63,7 +63,7 @@ public class TweenAlpha : UITweener {
 	public float from = 1f, to = 1f;
 
 	protected override void OnUpdate (float factor) {
-		float value = from + (to - from) * factor;
+		float value = from * (1f - factor) + to * factor;
 		UIWidget widget = GetComponent<UIWidget> ();
 
 		if (widget) widget.alpha = value;

@@ -37,7 +37,7 @@ namespace UnityEngine {
 
 		public static Color Lerp (Color from, Color to, float t) {
 			t = Mathf.Clamp01 (t);
-			return new Color (from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
+			return new Color (from.r * (1f - t) + to.r * t, from.g * (1f - t) + to.g * t, from.b * (1f - t) + to.b * t, from.a * (1f - t) + to.a * t);
 		}
 	}
 
