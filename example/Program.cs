@@ -2,6 +2,7 @@
 // line from standard input or from a file given as an argument; an argument WIDTHxHEIGHT sets the
 // screen size (640x1136 by default).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -44,7 +45,7 @@ public static class Program {
 	/// The widget of that name on the topmost screen that has one.
 	/// </summary>
 	public static GameObject Find (string name) {
-		var screens = ScreenManager.instance.GetActiveScreens ();
+		List<GameObject> screens = ScreenManager.instance.GetActiveScreens ();
 		for (int i = screens.Count - 1; i >= 0; i--) {
 			GameObject found = Find (screens[i].transform, name);
 			if (found) return found;
@@ -118,7 +119,7 @@ public static class Program {
 	/// tap, lists, and grid.
 	/// </summary>
 	static void Show () {
-		var screens = ScreenManager.instance.GetActiveScreens ();
+		List<GameObject> screens = ScreenManager.instance.GetActiveScreens ();
 		foreach (GameObject screen in screens) {
 			Console.WriteLine ("screen " + screen.name.Split ('_')[0] + ": depth " + screen.GetComponentInChildren<Camera> ().depth
 				+ ", height " + screen.GetComponent<UIRoot> ().manualHeight + (screen.GetComponentInChildren<UICamera> ().enabled ? ", focus" : ""));
