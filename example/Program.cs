@@ -21,7 +21,11 @@ public static class Program {
 		TextReader input = Console.In;
 		foreach (string arg in args) {
 			string[] size = arg.Split ('x');
-			if (size.Length == 2 && int.TryParse (size[0], out width) && int.TryParse (size[1], out height)) continue;
+			if (size.Length == 2 && int.TryParse (size[0], out int w) && int.TryParse (size[1], out int h)) {
+				width = w;
+				height = h;
+				continue;
+			}
 			input = File.OpenText (arg);
 		}
 
