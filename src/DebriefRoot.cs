@@ -18,8 +18,6 @@ public class DebriefRoot : BaseRoot {
   public float rightSlideDuration = 0.3f;
   public float delayBetweenAnimations = 0.2f;
   
-  public DebriefRoot() { }
-  
   private void Start() {
     base.Start();
     

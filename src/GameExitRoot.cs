@@ -6,8 +6,6 @@ public class GameExitRoot : BaseRoot {
   public OnCancel onCancel;
   public OnConfirm onConfirm;
   
-  public GameExitRoot() { }
-  
   private void Cancel() {
     if (onCancel != null) {
       onCancel(gameObject);

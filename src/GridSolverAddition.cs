@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class GridSolverAddition : GridSolver {
-    public GridSolverAddition () { }
-
     public override bool PathSatisfiesGoal (GridPath path, int goal) {
 		// Rebuilt on each check, so a path of n figures yields n - 1 true entries.
 		operations = new List<bool> ();

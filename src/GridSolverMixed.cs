@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class GridSolverMixed : GridSolver {
-    public GridSolverMixed () { }
-
     /// <summary>
     /// Tries every choice of * or + between neighbors, 2^(n-1) in all, applied strictly left to
     /// right. Figures 2, 3, 4 reach 10 as (2*3)+4 and 20 as (2+3)*4. Multiplication is tried first,

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class GridSolverMultiplication : GridSolver {
-    public GridSolverMultiplication () { }
-
     public override bool PathSatisfiesGoal (GridPath path, int goal) {
 		// Rebuilt on each check, so n figures yield n - 1 false entries.
 		operations = new List<bool> ();
