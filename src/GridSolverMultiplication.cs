@@ -7,7 +7,7 @@ public class GridSolverMultiplication : GridSolver {
 		operations = new List<bool> ();
         int sum = path.FigureAtIndex (0);
         for (int i = 1; i < path.coordinates.Count; i++) {
-            sum *= (int)path.FigureAtIndex (i);
+            sum *= path.FigureAtIndex (i);
 			operations.Add (false);
         }
 

@@ -25,7 +25,7 @@ public class ScreenManager : MonoBehaviour
 	/// A ratio of exactly 1.5 activates neither object.
 	/// </summary>
 	private void Awake() {
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 
 		if (ratio > 1.5f) { // iPhone 1136px/960px = 1,4 <---- from iPad to iPhone5 -----> 640px/960px = 1,5 <= iPhone
 			iPhone5.SetActive (true);
@@ -121,7 +121,7 @@ public class ScreenManager : MonoBehaviour
 	/// exactly 1.5 the authored height stays.
 	/// </summary>
 	void AdaptScreenToResolution(GameObject screen) {
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 		
 		screen.GetComponent<UIRoot>().scalingStyle = UIRoot.Scaling.FixedSize;
 		
