@@ -40,7 +40,7 @@ public class DebriefRoot : BaseRoot {
     
     // Precalculate the left game objects
     foreach (GameObject go in leftSlide) {
-      Vector3 tmp = go.transform.localPosition;
+      Vector3 layoutPosition = go.transform.localPosition;
       
       // Two screen widths off to the left keeps the panel out of view whatever its start position;
       // its layout position is kept as the tween target.
@@ -48,7 +48,7 @@ public class DebriefRoot : BaseRoot {
       
       TweenPosition tweenPos = go.AddComponent<TweenPosition>();
       tweenPos.from = go.transform.localPosition;
-      tweenPos.to = tmp;
+      tweenPos.to = layoutPosition;
       tweenPos.duration = this.leftSlideDuration;
       tweenPos.method = UITweener.Method.BounceIn;
       // Tweens are built disabled so nothing moves until StartAnimations, which waits for the
@@ -58,13 +58,13 @@ public class DebriefRoot : BaseRoot {
     
     // Precalculate the right game objects
     foreach (GameObject go in rightSlide) {
-      Vector3 tmp = go.transform.localPosition;
+      Vector3 layoutPosition = go.transform.localPosition;
       
       go.transform.localPosition = go.transform.localPosition + new Vector3(2 * Screen.width, 0.0f, 0.0f);
       
       TweenPosition tweenPos = go.AddComponent<TweenPosition>();
       tweenPos.from = go.transform.localPosition;
-      tweenPos.to = tmp;
+      tweenPos.to = layoutPosition;
       // Right panels start only after the left slide plus the gap, so the two sides arrive one
       // after the other.
       tweenPos.delay = this.leftSlideDuration + this.delayBetweenAnimations;

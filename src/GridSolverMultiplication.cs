@@ -5,13 +5,13 @@ public class GridSolverMultiplication : GridSolver {
     public override bool PathSatisfiesGoal (GridPath path, int goal) {
 		// Rebuilt on each check, so n figures yield n - 1 false entries.
 		operations = new List<bool> ();
-        int sum = path.FigureAtIndex (0);
+        int product = path.FigureAtIndex (0);
         for (int i = 1; i < path.coordinates.Count; i++) {
-            sum *= path.FigureAtIndex (i);
+            product *= path.FigureAtIndex (i);
 			operations.Add (false);
         }
 
-        return sum == goal;
+        return product == goal;
     }
 
     public override int ResolvePath (GridPath path) {
